@@ -246,7 +246,8 @@ public class InAppPurchaseManager : MonoBehaviour
 
 	public void OnCancelPlayVungle ()
 	{
-		
+		NotificationCenter.DefaultCenter ().PostNotification (new Notification (this, "TurnOnOffInput", true));
+		customDialog.gameObject.SetActive (false);
 	}
 
 	//Número del día de hoy, creciente de un día a otro

@@ -104,6 +104,7 @@ public class InputController : MonoBehaviour
 		
 		foreach (string it in Eventlog) {
 		}
-    
+		GetComponent<PlayerLog> ().AddEvent ((string)notification.data);
+
 	}
 }

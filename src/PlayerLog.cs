@@ -19,9 +19,7 @@ public class PlayerLog : MonoBehaviour
 	public void AddEvent(string eventString)
 	{
 		Eventlog.Add(eventString);
-		// The check runs after the add, so at most maxLines - 1 entries are kept; with 10, nine
-		// lines show.
-		if(Eventlog.Count>=maxLines)
+		if(Eventlog.Count>maxLines)
 		{
 			Eventlog.RemoveAt(0);
 		}

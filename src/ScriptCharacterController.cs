@@ -190,9 +190,7 @@ public class ScriptCharacterController : MonoBehaviour {
 		StartCoroutine(turnInputOn(turnanimationon));
 		animator.SetTrigger("LeftHand");
 		hasToStartRandomAnimation = false;
-		// Random.Range with ints excludes the upper bound, so the last clip in the list is never
-		// chosen.
-		GetComponent<AudioSource>().clip = leftHandClips[Random.Range(0,leftHandClips.Count-1)];
+		GetComponent<AudioSource>().clip = leftHandClips[Random.Range(0,leftHandClips.Count)];
 			GetComponent<AudioSource>().Play();
 			StartCoroutine(PauseVideoRecordingDelay());
 	}
@@ -212,7 +210,7 @@ public class ScriptCharacterController : MonoBehaviour {
 		StartCoroutine(turnInputOn(turnanimationon));
 		animator.SetTrigger("Love");
 		hasToStartRandomAnimation = false;
-		GetComponent<AudioSource>().clip = loveClips[Random.Range(0,loveClips.Count-1)];
+		GetComponent<AudioSource>().clip = loveClips[Random.Range(0,loveClips.Count)];
 		GetComponent<AudioSource>().Play();
 			StartCoroutine(PauseVideoRecordingDelay());
 	}
@@ -291,7 +289,7 @@ public class ScriptCharacterController : MonoBehaviour {
 		StartCoroutine(turnInputOn(2));
 		animator.SetTrigger("Tired");
 		hasToStartRandomAnimation = false;
-		GetComponent<AudioSource>().clip = tiredClips[Random.Range(0,tiredClips.Count-1)];
+		GetComponent<AudioSource>().clip = tiredClips[Random.Range(0,tiredClips.Count)];
 			GetComponent<AudioSource>().Play();	
 			StartCoroutine(PauseVideoRecordingDelay());
 	}
@@ -317,8 +315,7 @@ public class ScriptCharacterController : MonoBehaviour {
 
 			if(hasToStartRandomAnimation){
 
-				// The integer range 0..2 means the Tired branch is never reached from here.
-				int randomInt = Random.Range(0,3);
+				int randomInt = Random.Range(0,4);
 				if(randomInt == 0){
 					startHeadAnimation();
 				}else if(randomInt == 1){

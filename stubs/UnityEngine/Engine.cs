@@ -67,26 +67,23 @@ namespace UnityEngine
 				System.Threading.Thread.Sleep (1);
 			Time.time = (float)realTime;
 			Time.frameCount++;
-			foreach (MonoBehaviour b in live ()) {
+			each (b => {
 				if (!b.started) {
 					b.started = true;
 					b.Call ("Start", null);
 				}
-			}
-			foreach (MonoBehaviour b in live ())
-				b.Call ("Update", null);
+			});
+			each (b => b.Call ("Update", null));
 			foreach (Animator a in objects.SelectMany (o => o.components).OfType<Animator> ().ToArray ())
 				a.Tick ();
-			foreach (MonoBehaviour b in live ())
-				b.RunInvokes ();
+			each (b => b.RunInvokes ());
 			foreach (KeyValuePair<MonoBehaviour, IEnumerator> r in routines.ToArray ()) {
 				if (r.Key is null || (r.Key.gameObject.activeSelf && !r.Key.gameObject.destroyed)) {
 					if (wakeAt [r.Value] <= Time.time)
 						Step (r.Value);
 				}
 			}
-			foreach (MonoBehaviour b in live ())
-				b.Call ("OnGUI", null);
+			each (b => b.Call ("OnGUI", null));
 			Input.Clear ();
 			foreach (Object o in destroyAtFrameEnd.ToArray ())
 				Object.DestroyNow (o);
@@ -127,8 +124,10 @@ namespace UnityEngine
 		/// </summary>
 		public static void Click (string methodName)
 		{
-			foreach (MonoBehaviour b in live ().Where (b => b.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public) != null))
-				b.Call (methodName, null);
+			each (b => {
+				if (b.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public) != null)
+					b.Call (methodName, null);
+			});
 		}
 
 		/// <summary>
@@ -159,9 +158,15 @@ namespace UnityEngine
 			wakeAt [routine] = Time.time + (wait != null ? wait.seconds : 0) + 1e-4f;
 		}
 
-		static MonoBehaviour[] live ()
+		/// <summary>
+		/// Runs on each behaviour in the order they were added, while it is enabled and active.
+		/// </summary>
+		static void each (Action<MonoBehaviour> run)
 		{
-			return behaviours.Where (b => b.enabled && b.gameObject.activeSelf && !b.gameObject.destroyed).ToArray ();
+			foreach (MonoBehaviour b in behaviours.ToArray ()) {
+				if (b.enabled && b.gameObject.activeSelf && !b.gameObject.destroyed)
+					run (b);
+			}
 		}
 
 		internal static void Print (string line)

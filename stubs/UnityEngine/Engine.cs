@@ -17,8 +17,7 @@ namespace UnityEngine
 	{
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
-		static List<KeyValuePair<MonoBehaviour, IEnumerator>> routines = new List<KeyValuePair<MonoBehaviour, IEnumerator>> ();
-		static Dictionary<IEnumerator, float> wakeAt = new Dictionary<IEnumerator, float> ();
+		static List<Routine> routines = new List<Routine> ();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		static Stopwatch clock = Stopwatch.StartNew ();
 		static string pendingLevel;
@@ -77,11 +76,9 @@ namespace UnityEngine
 			foreach (Animator a in objects.SelectMany (o => o.components).OfType<Animator> ().ToArray ())
 				a.Tick ();
 			each (b => b.RunInvokes ());
-			foreach (KeyValuePair<MonoBehaviour, IEnumerator> r in routines.ToArray ()) {
-				if (r.Key is null || (r.Key.gameObject.activeSelf && !r.Key.gameObject.destroyed)) {
-					if (wakeAt [r.Value] <= Time.time)
-						Step (r.Value);
-				}
+			foreach (Routine r in routines.ToArray ()) {
+				if ((r.owner is null || r.owner.gameObject.activeSelf) && r.wakeAt <= Time.time)
+					Step (r);
 			}
 			each (b => b.Call ("OnGUI", null));
 			Input.Clear ();
@@ -135,27 +132,34 @@ namespace UnityEngine
 		/// </summary>
 		internal static void StartRoutine (MonoBehaviour owner, IEnumerator routine)
 		{
-			routines.Add (new KeyValuePair<MonoBehaviour, IEnumerator> (owner, routine));
-			Step (routine);
+			Routine r = new Routine { owner = owner, steps = routine };
+			routines.Add (r);
+			Step (r);
 		}
 
-		static void Step (IEnumerator routine)
+		class Routine
+		{
+			public MonoBehaviour owner;
+			public IEnumerator steps;
+			public float wakeAt;
+		}
+
+		static void Step (Routine routine)
 		{
 			bool more;
 			try {
-				more = routine.MoveNext ();
+				more = routine.steps.MoveNext ();
 			} catch (Exception e) {
 				Debug.LogException (e);
 				more = false;
 			}
 			if (!more) {
-				routines.RemoveAll (r => r.Value == routine);
-				wakeAt.Remove (routine);
+				routines.Remove (routine);
 				return;
 			}
-			WaitForSeconds wait = routine.Current as WaitForSeconds;
+			WaitForSeconds wait = routine.steps.Current as WaitForSeconds;
 			// A step never runs twice in one frame: yield return null resumes on the next one.
-			wakeAt [routine] = Time.time + (wait != null ? wait.seconds : 0) + 1e-4f;
+			routine.wakeAt = Time.time + (wait != null ? wait.seconds : 0) + 1e-4f;
 		}
 
 		/// <summary>
@@ -178,7 +182,7 @@ namespace UnityEngine
 		{
 			objects.Remove (o);
 			behaviours.RemoveAll (b => b.gameObject == o);
-			routines.RemoveAll (r => r.Key != null && r.Key.gameObject == o);
+			routines.RemoveAll (r => r.owner is object && r.owner.gameObject == o);
 		}
 	}
 

@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static List<Object> destroyAtFrameEnd = new List<Object> ();
 		internal static event Action launching;
 
-		public static double realTime { get { return clock.Elapsed.TotalSeconds; } }
+		internal static double realTime { get { return clock.Elapsed.TotalSeconds; } }
 
 		public static void RegisterScene (string name, Action build)
 		{

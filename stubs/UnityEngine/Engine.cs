@@ -351,7 +351,13 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		List<object[]> invokes = new List<object[]> ();
+		List<Repeat> invokes = new List<Repeat> ();
+
+		class Repeat
+		{
+			public string method;
+			public float next, rate;
+		}
 
 		internal void Call (string methodName, object value)
 		{
@@ -373,7 +379,7 @@ namespace UnityEngine
 
 		public void InvokeRepeating (string methodName, float time, float repeatRate)
 		{
-			invokes.Add (new object[] { methodName, Time.time + time, repeatRate });
+			invokes.Add (new Repeat { method = methodName, next = Time.time + time, rate = repeatRate });
 		}
 
 		public void CancelInvoke ()
@@ -383,10 +389,10 @@ namespace UnityEngine
 
 		internal void RunInvokes ()
 		{
-			foreach (object[] i in invokes.ToArray ()) {
-				if ((float)i [1] <= Time.time) {
-					i [1] = (float)i [1] + (float)i [2];
-					Call ((string)i [0], null);
+			foreach (Repeat r in invokes.ToArray ()) {
+				if (r.next <= Time.time) {
+					r.next += r.rate;
+					Call (r.method, null);
 				}
 			}
 		}

@@ -101,6 +101,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Microphone
 	{
+		// The device records until End, even when the script destroys the clip it handed out.
 		static AudioClip recording;
 		static bool looping;
 		static double startedAt;
@@ -119,12 +120,12 @@ namespace UnityEngine
 
 		public static bool IsRecording (string deviceName)
 		{
-			return recording != null;
+			return recording is object;
 		}
 
 		public static int GetPosition (string deviceName)
 		{
-			if (recording == null)
+			if (recording is null)
 				return 0;
 			long p = (long)((Engine.realTime - startedAt) * recording.frequency);
 			return (int)(looping ? p % recording.samples : Math.Min (p, recording.samples));

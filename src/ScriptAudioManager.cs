@@ -113,9 +113,10 @@ public class ScriptAudioManager : MonoBehaviour {
 				state = UserStates.ListeningAudio;
 				NotificationCenter.DefaultCenter().PostNotification(this, "StartVideoRecordingNot");
 						// The clip is trimmed before the microphone stops, because the trim reads
-						// the current recording position.
+						// the current recording position. The trim already destroyed the microphone's
+						// clip, so only the device is stopped, not the new clip.
 						prepareAudioClipForPlaying ();
-						StopMicrophone ();
+						Microphone.End (null);
 						PlayAudioClip ();
 					break;
 			case UserStates.ListeningAudio:

@@ -46,7 +46,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		// The mixer keeps the samples it started with, even when the clip is destroyed later.
+		// The clip that plays; it goes silent once it is destroyed, as in the engine.
 		internal AudioClip playing;
 		double startedAt;
 
@@ -69,7 +69,7 @@ namespace UnityEngine
 		/// </summary>
 		internal int position ()
 		{
-			if (playing is null)
+			if (playing == null)
 				return -1;
 			int p = (int)((Engine.realTime - startedAt) * playing.frequency * pitch);
 			return p < playing.samples ? p : -1;

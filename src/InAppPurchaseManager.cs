@@ -43,12 +43,13 @@ public class InAppPurchaseManager : MonoBehaviour
 		//Vungle
 		NotificationCenter.DefaultCenter ().AddObserver (this, "addCoinsPubli");
 		
-		// The first launch gives 1000 coins and saves firstTime, so every later launch takes the
-		// daily-bonus branch instead.
+		// The first launch gives 1000 coins and saves firstTime and today's number, so later
+		// launches take the daily-bonus branch, which pays from the next day on.
 		if (!PlayerPrefs.HasKey ("firstTime")) {
 			StoreInventory.GiveItem ("coins", 1000);
 			freeCoinsText.text = "1000";
 			freeCoinsPanel.GetComponent<Animator> ().SetTrigger ("Down");
+			setLastdayPlayed (getTodayNumber ());
 			PlayerPrefs.SetInt ("firstTime", 1);
 			PlayerPrefs.Save ();
 		} else if (hasPassedADay ()) {

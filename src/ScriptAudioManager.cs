@@ -28,7 +28,7 @@ public class ScriptAudioManager : MonoBehaviour {
 	public Image alertRec;
 	public Text alertRecText;
 
-	private ScriptAudioManager.UserStates state;
+	private UserStates state;
 	private bool audioStartedPlaying;
 	private bool audioFinishedPlaying;
 

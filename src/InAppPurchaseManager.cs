@@ -71,20 +71,16 @@ public class InAppPurchaseManager : MonoBehaviour
 			
 			
 			PurchaseWithMarket pwMarket = StoreInfo.GetPurchasableItemWithProductId ("com.fentaria.wecan.big_small_pack").PurchaseType as PurchaseWithMarket;
-			string priceBigSmall = pwMarket.MarketItem.MarketPriceAndCurrency;
-			storePackBigSmall.text = priceBigSmall;
+			storePackBigSmall.text = pwMarket.MarketItem.MarketPriceAndCurrency;
 			
 			pwMarket = StoreInfo.GetPurchasableItemWithProductId ("com.fentaria.wecan.small_pack").PurchaseType as PurchaseWithMarket;
-			string priceSmall = pwMarket.MarketItem.MarketPriceAndCurrency;
-			storePackSmall.text = priceSmall;
+			storePackSmall.text = pwMarket.MarketItem.MarketPriceAndCurrency;
 			
 			pwMarket = StoreInfo.GetPurchasableItemWithProductId ("com.fentaria.wecan.medium_pack").PurchaseType as PurchaseWithMarket;
-			string priceMedium = pwMarket.MarketItem.MarketPriceAndCurrency;
-			storePackMedium.text = priceMedium;
+			storePackMedium.text = pwMarket.MarketItem.MarketPriceAndCurrency;
 			
 			pwMarket = StoreInfo.GetPurchasableItemWithProductId ("com.fentaria.wecan.big_pack").PurchaseType as PurchaseWithMarket;
-			string priceBig = pwMarket.MarketItem.MarketPriceAndCurrency;
-			storePackBig.text = priceBig;
+			storePackBig.text = pwMarket.MarketItem.MarketPriceAndCurrency;
 		};
 
 		// The price handler is set before billing starts, so a refresh started here finds it in

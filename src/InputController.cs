@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Text;
 
 public class InputController : MonoBehaviour
 {
@@ -100,8 +99,6 @@ public class InputController : MonoBehaviour
 
 	void logScr (Notification notification)
 	{
-		StringBuilder b = new StringBuilder ();
-		
 		foreach (string it in Eventlog) {
 		}
 		GetComponent<PlayerLog> ().AddEvent ((string)notification.data);

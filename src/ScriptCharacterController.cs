@@ -94,8 +94,7 @@ public class ScriptCharacterController : MonoBehaviour {
 		// frame.
 		try {
 			if (Input.GetMouseButton (0)) {
-						UnityEngine.EventSystems.EventSystem current = UnityEngine.EventSystems.EventSystem.current;
-						if ((current.currentSelectedGameObject.GetComponent<UnityEngine.UI.Button> ()).name == "btn-escucha") {
+						if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.GetComponent<UnityEngine.UI.Button> ().name == "btn-escucha") {
 								NotificationCenter.DefaultCenter ().PostNotification (new Notification (this, "event_btn_escuchar", string.Empty));
 						}
 			
